@@ -1,3 +1,6 @@
+using System;
+using System.Data.SqlClient;
+
 namespace GARTETEC.UserQuery.Biz
 {
     /// <summary>
@@ -16,19 +19,72 @@ namespace GARTETEC.UserQuery.Biz
         }
 
         /// <summary>
-        /// Has no body, so calling it leaves the four bounds at whatever they were, 0 by default.
+        /// The rectangle that encloses the city's active spots. When the city has none, the four
+        /// bounds stay as they were.
         /// </summary>
         public void GetCityArea(int cityID)
         {
-       
+            SqlConnection conn = DBConnection.GetConnection();
+            string sql = "SELECT MIN(s.SmX) AS MinX, MAX(s.SmX) AS MaxX, MIN(s.SmY) AS MinY, MAX(s.SmY) AS MaxY " +
+                         "FROM T_ScenicSpots as s INNER JOIN T_SsToCity as sc ON s.SmID = sc.SsID " +
+                         "where (sc.CityID = @cityID and s.SsState = '1') HAVING COUNT(*) > 0";
+            SqlCommand command = new SqlCommand(sql, conn);
+            command.Parameters.AddWithValue("@cityID", cityID);
+            conn.Open();
+            SqlDataReader dr = command.ExecuteReader();
+            // With no matching spot there is no row, and the bounds stay as they were.
+            while (dr.Read())
+            {
+                m_Left = (double)dr["MinX"];
+                m_Right = (double)dr["MaxX"];
+                m_Bottom = (double)dr["MinY"];
+                m_Top = (double)dr["MaxY"];
+            }
+            conn.Close();
         }
 
         public void GetProvinceArea(int provinceID)
-        { 
+        {
+            SqlConnection conn = DBConnection.GetConnection();
+            string sql = "SELECT MIN(s.SmX) AS MinX, MAX(s.SmX) AS MaxX, MIN(s.SmY) AS MinY, MAX(s.SmY) AS MaxY " +
+                         "FROM T_ScenicSpots as s INNER JOIN T_SsToCity as sc ON s.SmID = sc.SsID " +
+                         "INNER JOIN T_City as c ON sc.CityID = c.CityID " +
+                         "where (c.ProvinceID = @provinceID and s.SsState = '1') HAVING COUNT(*) > 0";
+            SqlCommand command = new SqlCommand(sql, conn);
+            command.Parameters.AddWithValue("@provinceID", provinceID);
+            conn.Open();
+            SqlDataReader dr = command.ExecuteReader();
+            // With no matching spot there is no row, and the bounds stay as they were.
+            while (dr.Read())
+            {
+                m_Left = (double)dr["MinX"];
+                m_Right = (double)dr["MaxX"];
+                m_Bottom = (double)dr["MinY"];
+                m_Top = (double)dr["MaxY"];
+            }
+            conn.Close();
         }
 
         public void GetDistrictArea(string districtName)
-        { 
+        {
+            SqlConnection conn = DBConnection.GetConnection();
+            string sql = "SELECT MIN(s.SmX) AS MinX, MAX(s.SmX) AS MaxX, MIN(s.SmY) AS MinY, MAX(s.SmY) AS MaxY " +
+                         "FROM T_ScenicSpots as s INNER JOIN T_SsToCity as sc ON s.SmID = sc.SsID " +
+                         "INNER JOIN T_City as c ON sc.CityID = c.CityID INNER JOIN T_Province as p ON c.ProvinceID = p.ProvinceID " +
+                         "where (p.DistrictName = @districtName and s.SsState = '1') HAVING COUNT(*) > 0";
+            SqlCommand command = new SqlCommand(sql, conn);
+            command.Parameters.AddWithValue("@districtName", (object)districtName ?? DBNull.Value);
+            conn.Open();
+            SqlDataReader dr = command.ExecuteReader();
+            // With no matching spot there is no row, and the bounds stay as they were.
+            while (dr.Read())
+            {
+                m_Left = (double)dr["MinX"];
+                m_Right = (double)dr["MaxX"];
+                m_Bottom = (double)dr["MinY"];
+                m_Top = (double)dr["MaxY"];
+            }
+            conn.Close();
         }
 
         /// <summary>
