@@ -20,7 +20,6 @@ namespace GARTETEC.UserQuery.Example
 
         public static int Main(string[] args)
         {
-            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             string command = args.Length > 0 ? args[0] + " " + args.Length : "";
             switch (command)
