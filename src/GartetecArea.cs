@@ -31,16 +31,22 @@ namespace GARTETEC.UserQuery.Biz
             SqlCommand command = new SqlCommand(sql, conn);
             command.Parameters.AddWithValue("@cityID", cityID);
             conn.Open();
-            SqlDataReader dr = command.ExecuteReader();
-            // With no matching spot there is no row, and the bounds stay as they were.
-            while (dr.Read())
+            try
             {
-                m_Left = (double)dr["MinX"];
-                m_Right = (double)dr["MaxX"];
-                m_Bottom = (double)dr["MinY"];
-                m_Top = (double)dr["MaxY"];
+                SqlDataReader dr = command.ExecuteReader();
+                // With no matching spot there is no row, and the bounds stay as they were.
+                while (dr.Read())
+                {
+                    m_Left = (double)dr["MinX"];
+                    m_Right = (double)dr["MaxX"];
+                    m_Bottom = (double)dr["MinY"];
+                    m_Top = (double)dr["MaxY"];
+                }
             }
-            conn.Close();
+            finally
+            {
+                conn.Close();
+            }
         }
 
         public void GetProvinceArea(int provinceID)
@@ -53,16 +59,22 @@ namespace GARTETEC.UserQuery.Biz
             SqlCommand command = new SqlCommand(sql, conn);
             command.Parameters.AddWithValue("@provinceID", provinceID);
             conn.Open();
-            SqlDataReader dr = command.ExecuteReader();
-            // With no matching spot there is no row, and the bounds stay as they were.
-            while (dr.Read())
+            try
             {
-                m_Left = (double)dr["MinX"];
-                m_Right = (double)dr["MaxX"];
-                m_Bottom = (double)dr["MinY"];
-                m_Top = (double)dr["MaxY"];
+                SqlDataReader dr = command.ExecuteReader();
+                // With no matching spot there is no row, and the bounds stay as they were.
+                while (dr.Read())
+                {
+                    m_Left = (double)dr["MinX"];
+                    m_Right = (double)dr["MaxX"];
+                    m_Bottom = (double)dr["MinY"];
+                    m_Top = (double)dr["MaxY"];
+                }
             }
-            conn.Close();
+            finally
+            {
+                conn.Close();
+            }
         }
 
         public void GetDistrictArea(string districtName)
@@ -75,16 +87,22 @@ namespace GARTETEC.UserQuery.Biz
             SqlCommand command = new SqlCommand(sql, conn);
             command.Parameters.AddWithValue("@districtName", (object)districtName ?? DBNull.Value);
             conn.Open();
-            SqlDataReader dr = command.ExecuteReader();
-            // With no matching spot there is no row, and the bounds stay as they were.
-            while (dr.Read())
+            try
             {
-                m_Left = (double)dr["MinX"];
-                m_Right = (double)dr["MaxX"];
-                m_Bottom = (double)dr["MinY"];
-                m_Top = (double)dr["MaxY"];
+                SqlDataReader dr = command.ExecuteReader();
+                // With no matching spot there is no row, and the bounds stay as they were.
+                while (dr.Read())
+                {
+                    m_Left = (double)dr["MinX"];
+                    m_Right = (double)dr["MaxX"];
+                    m_Bottom = (double)dr["MinY"];
+                    m_Top = (double)dr["MaxY"];
+                }
             }
-            conn.Close();
+            finally
+            {
+                conn.Close();
+            }
         }
 
         /// <summary>

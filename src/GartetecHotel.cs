@@ -50,33 +50,38 @@ namespace GARTETEC.UserQuery.Biz
             SqlCommand command = new SqlCommand(sql, conn);
             command.Parameters.AddWithValue("@HtID", m_HtID);
             conn.Open();
-            SqlDataReader dr = command.ExecuteReader();
-            while (dr.Read())
+            try
             {
-                // Each cast throws on DBNull, so every column read here must be non-null. Int
-                // columns must be SQL int so that unboxing to int works.
-                m_HtName = (string)dr["HtName"];
-                m_HtContactor = (string)dr["HtContactor"];
-                m_HtPhone = (string)dr["HtPhone"];
-                m_HtFax = (string)dr["HtFax"];
-                m_HtDescribe = (string)dr["HtDescribe"];
-                m_HtStarLevel = (int)dr["HtStarLevel"];
-                m_HtLevel = (int)dr["HtLevel"];
-                m_HtState = (int)dr["HtState"];
-                m_HtCapatity = (int)dr["HtCapatity"];
-                m_HtUrl = (string)dr["HtUrl"];
-                m_HtCityID = (int)dr["HtCityID"];
-                m_HtPrice = (string)dr["HtPrice"];
-                m_AddPersonID = (int)dr["AddPersonID"];
-                m_VerifyID = (int)dr["VerifyID"];
-                // AddTime and VerifyTime must both hold datetime values. A null VerifyTime throws
-                // here.
-                m_AddTime = (DateTime)dr["AddTime"];
-                m_VerifyTime = (DateTime)dr["VerifyTime"];
+                SqlDataReader dr = command.ExecuteReader();
+                while (dr.Read())
+                {
+                    // Each cast throws on DBNull, so every column read here must be non-null. Int
+                    // columns must be SQL int so that unboxing to int works.
+                    m_HtName = (string)dr["HtName"];
+                    m_HtContactor = (string)dr["HtContactor"];
+                    m_HtPhone = (string)dr["HtPhone"];
+                    m_HtFax = (string)dr["HtFax"];
+                    m_HtDescribe = (string)dr["HtDescribe"];
+                    m_HtStarLevel = (int)dr["HtStarLevel"];
+                    m_HtLevel = (int)dr["HtLevel"];
+                    m_HtState = (int)dr["HtState"];
+                    m_HtCapatity = (int)dr["HtCapatity"];
+                    m_HtUrl = (string)dr["HtUrl"];
+                    m_HtCityID = (int)dr["HtCityID"];
+                    m_HtPrice = (string)dr["HtPrice"];
+                    m_AddPersonID = (int)dr["AddPersonID"];
+                    m_VerifyID = (int)dr["VerifyID"];
+                    // AddTime and VerifyTime must both hold datetime values. A null VerifyTime throws
+                    // here.
+                    m_AddTime = (DateTime)dr["AddTime"];
+                    m_VerifyTime = (DateTime)dr["VerifyTime"];
+                }
             }
-            // The connection is closed only on the normal path. An exception during the read
-            // leaves it open.
-            conn.Close();
+            finally
+            {
+                // The connection is closed on every path, an exception during the read included.
+                conn.Close();
+            }
         }
 
         /// <summary>
@@ -95,9 +100,15 @@ namespace GARTETEC.UserQuery.Biz
             myDataAdapter.SelectCommand = command;
             conn.Open();
             DataSet myDataSet = new DataSet();
-            // Returns an empty table when nothing matches, never null.
-            myDataAdapter.Fill(myDataSet, "Ht");
-            conn.Close();
+            try
+            {
+                // Returns an empty table when nothing matches, never null.
+                myDataAdapter.Fill(myDataSet, "Ht");
+            }
+            finally
+            {
+                conn.Close();
+            }
             return myDataSet.Tables["Ht"];
         }
 

@@ -51,34 +51,40 @@ namespace GARTETEC.UserQuery.Biz
             SqlCommand command = new SqlCommand(sql, conn);
             command.Parameters.AddWithValue("@OlID", m_OlID);
             conn.Open();
-            SqlDataReader dr = command.ExecuteReader();
-            // If several rows matched, the fields would hold the values from the last one.
-            while (dr.Read())
+            try
             {
-                // Direct casts throw on DBNull, so each column read here must be non-null. Int
-                // columns must be SQL int for the unboxing to work.
-                m_OlName = (string)dr["OlName"];
-                m_OlContactor = (string)dr["OlContactor"];
-                m_OlPhone = (string)dr["OlPhone"];
-                m_OlFax = (string)dr["OlFax"];
-                m_OlDescribe = (string)dr["OlDescribe"];
-                m_OlSort = (int)dr["OlSort"];
-                m_OlLevel = (int)dr["OlLevel"];
-                m_OlState = (int)dr["OlState"];
-                m_OlCapatity = (int)dr["OlCapatity"];
-                m_OlFeature = (string)dr["OlFeature"];
-                m_OlUrl = (string)dr["OlUrl"];
-                m_OlCityID = (int)dr["OlCityID"];
-                m_OlPrice = (string)dr["OlPrice"];
-                m_AddPersonID = (int)dr["AddPersonID"];
-                m_VerifyID = (int)dr["VerifyID"];
-                // VerifyTime must be non-null even for rows that are not yet verified, or this
-                // cast throws.
-                m_AddTime = (DateTime)dr["AddTime"];
-                m_VerifyTime = (DateTime)dr["VerifyTime"];
+                SqlDataReader dr = command.ExecuteReader();
+                // If several rows matched, the fields would hold the values from the last one.
+                while (dr.Read())
+                {
+                    // Direct casts throw on DBNull, so each column read here must be non-null. Int
+                    // columns must be SQL int for the unboxing to work.
+                    m_OlName = (string)dr["OlName"];
+                    m_OlContactor = (string)dr["OlContactor"];
+                    m_OlPhone = (string)dr["OlPhone"];
+                    m_OlFax = (string)dr["OlFax"];
+                    m_OlDescribe = (string)dr["OlDescribe"];
+                    m_OlSort = (int)dr["OlSort"];
+                    m_OlLevel = (int)dr["OlLevel"];
+                    m_OlState = (int)dr["OlState"];
+                    m_OlCapatity = (int)dr["OlCapatity"];
+                    m_OlFeature = (string)dr["OlFeature"];
+                    m_OlUrl = (string)dr["OlUrl"];
+                    m_OlCityID = (int)dr["OlCityID"];
+                    m_OlPrice = (string)dr["OlPrice"];
+                    m_AddPersonID = (int)dr["AddPersonID"];
+                    m_VerifyID = (int)dr["VerifyID"];
+                    // VerifyTime must be non-null even for rows that are not yet verified, or this
+                    // cast throws.
+                    m_AddTime = (DateTime)dr["AddTime"];
+                    m_VerifyTime = (DateTime)dr["VerifyTime"];
+                }
             }
-            // The connection is closed only on the normal path. An exception leaves it open.
-            conn.Close();
+            finally
+            {
+                // The connection is closed on every path, an exception included.
+                conn.Close();
+            }
         }
 
         /// <summary>
@@ -97,9 +103,15 @@ namespace GARTETEC.UserQuery.Biz
             myDataAdapter.SelectCommand = command;
             conn.Open();
             DataSet myDataSet = new DataSet();
-            // With no match the table is empty, never null.
-            myDataAdapter.Fill(myDataSet, "Ol");
-            conn.Close();
+            try
+            {
+                // With no match the table is empty, never null.
+                myDataAdapter.Fill(myDataSet, "Ol");
+            }
+            finally
+            {
+                conn.Close();
+            }
             return myDataSet.Tables["Ol"];
         }
 

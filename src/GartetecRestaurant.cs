@@ -52,38 +52,43 @@ namespace GARTETEC.UserQuery.Biz
             SqlCommand command = new SqlCommand(sql, conn);
             command.Parameters.AddWithValue("@RtID", m_RtID);
             conn.Open();
-            SqlDataReader dr = command.ExecuteReader();
-            // A loop rather than a single Read: if more than one row matched, the last one read
-            // would win.
-            while (dr.Read())
+            try
             {
-                // These direct casts throw InvalidCastException when a column holds DBNull, so
-                // every column read here must be non-null in the table.
-                m_RtName = (string)dr["RtName"];
-                m_RtContactor = (string)dr["RtContactor"];
-                m_RtPhone = (string)dr["RtPhone"];
-                m_RtFax = (string)dr["RtFax"];
-                m_RtDescribe = (string)dr["RtDescribe"];
-                // The int casts need the columns to be SQL int. A smallint or bigint column would
-                // fail the unboxing cast.
-                m_RtStarLevel = (int)dr["RtStarLevel"];
-                m_RtLevel = (int)dr["RtLevel"];
-                m_RtState = (int)dr["RtState"];
-                m_RtCityID = (int)dr["RtCityID"];
-                m_RtFeature = (string)dr["RtFeature"];
-                m_RtCapatity = (int)dr["RtCapatity"];
-                m_RtUrl = (string)dr["RtUrl"];
-                m_RtPrice = (string)dr["RtPrice"];
-                m_AddPersonID = (int)dr["AddPersonID"];
-                m_VerifyID = (int)dr["VerifyID"];
-                // Both time columns must be non-null datetime values, including VerifyTime on rows
-                // that have not been verified.
-                m_AddTime = (DateTime)dr["AddTime"];
-                m_VerifyTime = (DateTime)dr["VerifyTime"];
+                SqlDataReader dr = command.ExecuteReader();
+                // A loop rather than a single Read: if more than one row matched, the last one read
+                // would win.
+                while (dr.Read())
+                {
+                    // These direct casts throw InvalidCastException when a column holds DBNull, so
+                    // every column read here must be non-null in the table.
+                    m_RtName = (string)dr["RtName"];
+                    m_RtContactor = (string)dr["RtContactor"];
+                    m_RtPhone = (string)dr["RtPhone"];
+                    m_RtFax = (string)dr["RtFax"];
+                    m_RtDescribe = (string)dr["RtDescribe"];
+                    // The int casts need the columns to be SQL int. A smallint or bigint column would
+                    // fail the unboxing cast.
+                    m_RtStarLevel = (int)dr["RtStarLevel"];
+                    m_RtLevel = (int)dr["RtLevel"];
+                    m_RtState = (int)dr["RtState"];
+                    m_RtCityID = (int)dr["RtCityID"];
+                    m_RtFeature = (string)dr["RtFeature"];
+                    m_RtCapatity = (int)dr["RtCapatity"];
+                    m_RtUrl = (string)dr["RtUrl"];
+                    m_RtPrice = (string)dr["RtPrice"];
+                    m_AddPersonID = (int)dr["AddPersonID"];
+                    m_VerifyID = (int)dr["VerifyID"];
+                    // Both time columns must be non-null datetime values, including VerifyTime on rows
+                    // that have not been verified.
+                    m_AddTime = (DateTime)dr["AddTime"];
+                    m_VerifyTime = (DateTime)dr["VerifyTime"];
+                }
             }
-            // The reader is never closed on its own; closing the connection ends it. An exception
-            // before this line leaves the connection open.
-            conn.Close();
+            finally
+            {
+                // The reader is never closed on its own; closing the connection here ends it.
+                conn.Close();
+            }
         }
 
         /// <summary>
@@ -103,10 +108,16 @@ namespace GARTETEC.UserQuery.Biz
             myDataAdapter.SelectCommand = command;
             conn.Open();
             DataSet myDataSet = new DataSet();
-            // The table is named "Rt" so the same name can be used to fetch it back. With no match
-            // it is returned empty, never null.
-            myDataAdapter.Fill(myDataSet, "Rt");
-            conn.Close();
+            try
+            {
+                // The table is named "Rt" so the same name can be used to fetch it back. With no match
+                // it is returned empty, never null.
+                myDataAdapter.Fill(myDataSet, "Rt");
+            }
+            finally
+            {
+                conn.Close();
+            }
             return myDataSet.Tables["Rt"];
         }
 

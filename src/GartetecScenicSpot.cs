@@ -45,22 +45,28 @@ namespace GARTETEC.UserQuery.Biz
             SqlCommand command = new SqlCommand(sql, conn);
             command.Parameters.AddWithValue("@SsID", m_SsID);
             conn.Open();
-            SqlDataReader dr = command.ExecuteReader();
-            while (dr.Read())
+            try
             {
-                // SmX and SmY must be SQL float columns. A real or decimal column fails the cast
-                // to double.
-                m_SsX = (double)dr["SmX"];
-                m_SsY = (double)dr["SmY"];
-                m_SsName = (string)dr["SsName"];
-                m_SsState = (int)dr["SsState"];
-                m_SsStep = (int)dr["SsStep"];
-                m_AddPersonID = (int)dr["AddPersonID"];
-                m_VerifyPersonID = (int)dr["VerifyID"];
-                m_AddTime = (DateTime)dr["AddTime"];
-                m_VerifyTime = (DateTime)dr["VerifyTime"];
+                SqlDataReader dr = command.ExecuteReader();
+                while (dr.Read())
+                {
+                    // SmX and SmY must be SQL float columns. A real or decimal column fails the cast
+                    // to double.
+                    m_SsX = (double)dr["SmX"];
+                    m_SsY = (double)dr["SmY"];
+                    m_SsName = (string)dr["SsName"];
+                    m_SsState = (int)dr["SsState"];
+                    m_SsStep = (int)dr["SsStep"];
+                    m_AddPersonID = (int)dr["AddPersonID"];
+                    m_VerifyPersonID = (int)dr["VerifyID"];
+                    m_AddTime = (DateTime)dr["AddTime"];
+                    m_VerifyTime = (DateTime)dr["VerifyTime"];
+                }
             }
-            conn.Close();
+            finally
+            {
+                conn.Close();
+            }
         }
 
         /// <summary>
@@ -86,8 +92,14 @@ namespace GARTETEC.UserQuery.Biz
             myDataAdapter.SelectCommand = command;
             conn.Open();
             DataSet myDataSet = new DataSet();
-            myDataAdapter.Fill(myDataSet, "Ss");
-            conn.Close();
+            try
+            {
+                myDataAdapter.Fill(myDataSet, "Ss");
+            }
+            finally
+            {
+                conn.Close();
+            }
             return myDataSet.Tables["Ss"];
         }
 
@@ -109,8 +121,14 @@ namespace GARTETEC.UserQuery.Biz
             myDataAdapter.SelectCommand = command;
             conn.Open();
             DataSet myDataSet = new DataSet();
-            myDataAdapter.Fill(myDataSet, "Ss");
-            conn.Close();
+            try
+            {
+                myDataAdapter.Fill(myDataSet, "Ss");
+            }
+            finally
+            {
+                conn.Close();
+            }
             return myDataSet.Tables["Ss"];
         }
 
@@ -134,8 +152,14 @@ namespace GARTETEC.UserQuery.Biz
             myDataAdapter.SelectCommand = command;
             conn.Open();
             DataSet myDataSet = new DataSet();
-            myDataAdapter.Fill(myDataSet, "Ss");
-            conn.Close();
+            try
+            {
+                myDataAdapter.Fill(myDataSet, "Ss");
+            }
+            finally
+            {
+                conn.Close();
+            }
             return myDataSet.Tables["Ss"];
         }
 
@@ -163,8 +187,14 @@ namespace GARTETEC.UserQuery.Biz
             myDataAdapter.SelectCommand = command;
             conn.Open();
             DataSet myDataSet = new DataSet();
-            myDataAdapter.Fill(myDataSet, "Ss");
-            conn.Close();
+            try
+            {
+                myDataAdapter.Fill(myDataSet, "Ss");
+            }
+            finally
+            {
+                conn.Close();
+            }
             return myDataSet.Tables["Ss"];
         }
 
@@ -184,8 +214,14 @@ namespace GARTETEC.UserQuery.Biz
             myDataAdapter.SelectCommand = command;
             conn.Open();
             DataSet myDataSet = new DataSet();
-            myDataAdapter.Fill(myDataSet, "SsDe");
-            conn.Close();
+            try
+            {
+                myDataAdapter.Fill(myDataSet, "SsDe");
+            }
+            finally
+            {
+                conn.Close();
+            }
             if (myDataSet.Tables["SsDe"].Rows.Count != 0)
             {
                 return myDataSet.Tables["SsDe"];
@@ -207,19 +243,24 @@ namespace GARTETEC.UserQuery.Biz
             SqlCommand command = new SqlCommand(sql, conn);
             command.Parameters.AddWithValue("@SsID", m_SsID);
             conn.Open();
-            SqlDataReader dr = command.ExecuteReader();
+            try
+            {
+                SqlDataReader dr = command.ExecuteReader();
 
-            if (dr.Read())
-            {
-                // ToString turns a DBNull StepName into an empty string, not null.
-                string ssStep = dr["StepName"].ToString();
-                conn.Close();
-                return ssStep;
+                if (dr.Read())
+                {
+                    // ToString turns a DBNull StepName into an empty string, not null.
+                    string ssStep = dr["StepName"].ToString();
+                    return ssStep;
+                }
+                else 
+                {
+                    return null; 
+                }
             }
-            else 
+            finally
             {
                 conn.Close();
-                return null; 
             }
         }
 
@@ -234,20 +275,25 @@ namespace GARTETEC.UserQuery.Biz
             SqlCommand command = new SqlCommand(sql, conn);
             command.Parameters.AddWithValue("@SsID", m_SsID);
             conn.Open();
-            SqlDataReader dr = command.ExecuteReader();
+            try
+            {
+                SqlDataReader dr = command.ExecuteReader();
 
-            if (dr.Read())
-            {
-                // String concatenation turns a DBNull into "DBNull"'s text form, an empty string,
-                // so a missing name leaves only the separator. Example: "Nature   Lake".
-                string ssType = dr["SsBigTypeName"]+ "   "+dr["SsTypeName"];
-                conn.Close();
-                return ssType;
+                if (dr.Read())
+                {
+                    // String concatenation turns a DBNull into "DBNull"'s text form, an empty string,
+                    // so a missing name leaves only the separator. Example: "Nature   Lake".
+                    string ssType = dr["SsBigTypeName"]+ "   "+dr["SsTypeName"];
+                    return ssType;
+                }
+                else
+                {
+                    return null;
+                }
             }
-            else
+            finally
             {
                 conn.Close();
-                return null;
             }
         }
 
@@ -262,16 +308,21 @@ namespace GARTETEC.UserQuery.Biz
              SqlCommand command = new SqlCommand(sql, conn);
              command.Parameters.AddWithValue("@SsID", m_SsID);
              conn.Open();
-             SqlDataReader dr = command.ExecuteReader();
-            if(dr.Read())
+            try
             {
-                string beName = (string)dr["BeName"];
-                conn.Close();
-                return beName;
-            }else 
+                SqlDataReader dr = command.ExecuteReader();
+                if(dr.Read())
+                {
+                    string beName = (string)dr["BeName"];
+                    return beName;
+                }else 
+                {
+                    return null;
+                }
+            }
+            finally
             {
                 conn.Close();
-                return null;
             }
         }
 
@@ -291,8 +342,14 @@ namespace GARTETEC.UserQuery.Biz
             mySqlDataAdapter.SelectCommand = command;
             conn.Open();
             DataSet myDataSet = new DataSet();
-            mySqlDataAdapter.Fill(myDataSet, "Ss");
-            conn.Close();
+            try
+            {
+                mySqlDataAdapter.Fill(myDataSet, "Ss");
+            }
+            finally
+            {
+                conn.Close();
+            }
             return myDataSet.Tables["Ss"];
         }
 
