@@ -3,7 +3,7 @@ using Xunit;
 namespace GARTETEC.UserQuery.Biz.Tests
 {
     /// <summary>
-    /// J8: the rectangle that encloses an area's active spots.
+    /// The rectangle that encloses an area's active spots.
     /// </summary>
     public class AreaTests
     {

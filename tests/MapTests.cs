@@ -5,7 +5,7 @@ using Xunit;
 namespace GARTETEC.UserQuery.Biz.Tests
 {
     /// <summary>
-    /// J6 and J7: the map around a spot, and the spots that SetMap shows at a scale.
+    /// The map around a spot, and the spots that SetMap shows at a scale.
     /// </summary>
     public class MapTests
     {

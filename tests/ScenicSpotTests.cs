@@ -6,7 +6,8 @@ using Xunit;
 namespace GARTETEC.UserQuery.Biz.Tests
 {
     /// <summary>
-    /// J1 and J2 against db/sample.sql through the SQL Server stand-in (stubs/start).
+    /// A scenic spot and its details, against db/sample.sql through the SQL Server stand-in
+    /// (stubs/start).
     /// </summary>
     public class ScenicSpotTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace GARTETEC.UserQuery.Biz.Tests
 {
     /// <summary>
-    /// J3, J4 and J5, and the services of a spot's cities.
+    /// A hotel, a restaurant and another service, and the services of a spot's cities.
     /// </summary>
     public class ServiceTests
     {
