@@ -85,17 +85,17 @@ namespace GARTETEC.UserQuery.Biz
             // layers. The int cast truncates the log.
             int nLayers = (int)Math.Log(m_MapMaxScale / m_MapMinScale, 2) + 1; //比例尺一共的层
             double scaleRate = m_MapMaxScale / m_NowScale;//最大比例尺和现在的比例尺的比率
-            // With 7 layers, shres is 1.4, so band i covers scaleRate from 2^(1.4i) up to but not
-            // including 2^(1.4(i+1)).
-            double shres = (double)nLayers / 5;
+            // With 7 layers, bandWidth is 1.4, so band i covers scaleRate from 2^(1.4i) up to but
+            // not including 2^(1.4(i+1)).
+            double bandWidth = (double)nLayers / 5;
             // A scaleRate below 1 (now > max) or at or above 2^nLayers matches no band. The level
             // then keeps its previous value, 0 the first time.
             for (int i = 0; i < 5; i++)
             {
                 // Example: now 250,000 gives scaleRate 4. 2^1.4 is about 2.64 and 2^2.8 is about
                 // 6.96, so the level is 1.
-                if (scaleRate >= Math.Pow(2, i*shres)
-                    && scaleRate < Math.Pow(2, (i + 1)*shres))
+                if (scaleRate >= Math.Pow(2, i*bandWidth)
+                    && scaleRate < Math.Pow(2, (i + 1)*bandWidth))
                 {
                     m_MapSsLevel = i;
                     break;                  
