@@ -250,8 +250,7 @@ namespace GARTETEC.UserQuery.Biz
                 if (dr.Read())
                 {
                     // ToString turns a DBNull StepName into an empty string, not null.
-                    string ssStep = dr["StepName"].ToString();
-                    return ssStep;
+                    return dr["StepName"].ToString();
                 }
                 else 
                 {
@@ -283,8 +282,7 @@ namespace GARTETEC.UserQuery.Biz
                 {
                     // String concatenation turns a DBNull into "DBNull"'s text form, an empty string,
                     // so a missing name leaves only the separator. Example: "Nature   Lake".
-                    string ssType = dr["SsBigTypeName"]+ "   "+dr["SsTypeName"];
-                    return ssType;
+                    return dr["SsBigTypeName"]+ "   "+dr["SsTypeName"];
                 }
                 else
                 {
@@ -313,8 +311,7 @@ namespace GARTETEC.UserQuery.Biz
                 SqlDataReader dr = command.ExecuteReader();
                 if(dr.Read())
                 {
-                    string beName = (string)dr["BeName"];
-                    return beName;
+                    return (string)dr["BeName"];
                 }else 
                 {
                     return null;
